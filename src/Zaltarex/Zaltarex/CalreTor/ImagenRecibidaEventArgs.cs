@@ -1,0 +1,9 @@
+using System;
+
+namespace CalreTor
+{
+    public class ImagenRecibidaEventArgs : EventArgs
+    {
+        public string RutaImagen { get; set; }
+    }
+}
