@@ -20,9 +20,9 @@ namespace CalreTor {
 		public IZaltarexMenu Contenido {
 			get {
 				if (Build.VERSION.SdkInt >= BuildVersionCodes.Honeycomb)
-					return Activity.FindViewById<ZaltarexContenido>(Resource.Id.contenido);
+					return Activity.FindViewById<ZaltarexContenido>(Resource.Id.container);
 				else
-					return Activity.FindViewById<ZaltarexContenidoSupport>(Resource.Id.contenido);
+					return Activity.FindViewById<ZaltarexContenidoSupport>(Resource.Id.container);
 			}
 		}
 

@@ -161,9 +161,9 @@ namespace CalreTor
 			get 
 			{
 				if ((int)Android.OS.Build.VERSION.SdkInt >= 11)
-					return Activity.FindViewById<Zaltarex.ZaltarexContenido> (Resource.Id.ContenidoPanel);
+					return Activity.FindViewById<Zaltarex.ZaltarexContenido> (Resource.Id.container);
 				else
-					return Activity.FindViewById<Zaltarex.ZaltarexContenidoSupport> (Resource.Id.ContenidoPanel);
+					return Activity.FindViewById<Zaltarex.ZaltarexContenidoSupport> (Resource.Id.container);
 			}
 		}
 		public FragmentTransaction Transaccion { get { return FragmentManager.BeginTransaction (); } }
@@ -250,9 +250,9 @@ namespace CalreTor
 			get 
 			{
 				if ((int)Android.OS.Build.VERSION.SdkInt >= 11)
-					return Activity.FindViewById<Zaltarex.ZaltarexContenido> (Resource.Id.ContenidoPanel);
+					return Activity.FindViewById<Zaltarex.ZaltarexContenido> (Resource.Id.container);
 				else
-					return Activity.FindViewById<Zaltarex.ZaltarexContenidoSupport> (Resource.Id.ContenidoPanel);
+					return Activity.FindViewById<Zaltarex.ZaltarexContenidoSupport> (Resource.Id.container);
 			}
 		}
 		public FragmentTransaction Transaccion { get { return FragmentManager.BeginTransaction (); } }

@@ -24,10 +24,10 @@ namespace CalreTor
             {
                 if ((int)Build.VERSION.SdkInt >= 11)
                 {
-                    return this.Activity.FindViewById<ZaltarexContenido>(Resource.Id.contenido);
+                    return this.Activity.FindViewById<ZaltarexContenido>(Resource.Id.container);
                 }
 
-                return this.Activity.FindViewById<ZaltarexContenidoSupport>(Resource.Id.contenido);
+                return this.Activity.FindViewById<ZaltarexContenidoSupport>(Resource.Id.container);
             }
         }
 

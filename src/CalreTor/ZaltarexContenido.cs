@@ -4,6 +4,7 @@ using Android.Support.V4.App;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
+using CalreTor;
 
 namespace Zaltarex
 {

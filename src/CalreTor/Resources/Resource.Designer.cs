@@ -102,6 +102,42 @@ namespace CalreTor {
 			// aapt resource value: 0x7f02000f
 			public const int selector_list_item = 2130837519;
 			
+			// aapt resource value: 0x7f020010
+			public const int bg_item_confirmar_recarga = 2130837520;
+			
+			// aapt resource value: 0x7f020011
+			public const int bg_item_confirmar_recarga_iusacell = 2130837521;
+			
+			// aapt resource value: 0x7f020012
+			public const int bg_item_confirmar_recarga_movistar = 2130837522;
+			
+			// aapt resource value: 0x7f020013
+			public const int bg_item_confirmar_recarga_nextel = 2130837523;
+			
+			// aapt resource value: 0x7f020014
+			public const int bg_item_confirmar_recarga_telcel = 2130837524;
+			
+			// aapt resource value: 0x7f020015
+			public const int bg_item_confirmar_recarga_unefon = 2130837525;
+			
+			// aapt resource value: 0x7f020016
+			public const int boton_iusacel = 2130837526;
+			
+			// aapt resource value: 0x7f020017
+			public const int boton_marca = 2130837527;
+			
+			// aapt resource value: 0x7f020018
+			public const int boton_movistar = 2130837528;
+			
+			// aapt resource value: 0x7f020019
+			public const int boton_nextel = 2130837529;
+			
+			// aapt resource value: 0x7f02001a
+			public const int boton_telcel = 2130837530;
+			
+			// aapt resource value: 0x7f02001b
+			public const int boton_unefon = 2130837531;
+			
 			static Drawable()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -326,6 +362,159 @@ namespace CalreTor {
 			// aapt resource value: 0x7f070021
 			public const int view2 = 2131165217;
 			
+			// aapt resource value: 0x7f070047
+			public const int balanceListaConceptos = 2131165255;
+			
+			// aapt resource value: 0x7f070048
+			public const int boton_buscar = 2131165256;
+			
+			// aapt resource value: 0x7f070049
+			public const int boton_depositos = 2131165257;
+			
+			// aapt resource value: 0x7f07004a
+			public const int boton_menu = 2131165258;
+			
+			// aapt resource value: 0x7f07004b
+			public const int boton_movimiento = 2131165259;
+			
+			// aapt resource value: 0x7f07004c
+			public const int boton_reporte = 2131165260;
+			
+			// aapt resource value: 0x7f07004d
+			public const int boton_seleccion = 2131165261;
+			
+			// aapt resource value: 0x7f07004e
+			public const int botonBusquedaFecha = 2131165262;
+			
+			// aapt resource value: 0x7f07004f
+			public const int botonBusquedaMostrarResultado = 2131165263;
+			
+			// aapt resource value: 0x7f070050
+			public const int botonCambiarContraseña = 2131165264;
+			
+			// aapt resource value: 0x7f070051
+			public const int BotonEnviar = 2131165265;
+			
+			// aapt resource value: 0x7f070052
+			public const int BotonFecha = 2131165266;
+			
+			// aapt resource value: 0x7f070053
+			public const int BotonIniciarSesion = 2131165267;
+			
+			// aapt resource value: 0x7f070054
+			public const int BotonMostrar = 2131165268;
+			
+			// aapt resource value: 0x7f070055
+			public const int BotonTipo = 2131165269;
+			
+			// aapt resource value: 0x7f070056
+			public const int BotonTraspaso = 2131165270;
+			
+			// aapt resource value: 0x7f070057
+			public const int container = 2131165271;
+			
+			// aapt resource value: 0x7f070058
+			public const int contenido_titulo = 2131165272;
+			
+			// aapt resource value: 0x7f070059
+			public const int contenido_zaltarex = 2131165273;
+			
+			// aapt resource value: 0x7f07005a
+			public const int dashboardGrupoAvisos = 2131165274;
+			
+			// aapt resource value: 0x7f07005b
+			public const int dashboardListaAvisos = 2131165275;
+			
+			// aapt resource value: 0x7f07005c
+			public const int dashboardListaInformacion = 2131165276;
+			
+			// aapt resource value: 0x7f07005d
+			public const int drawer = 2131165277;
+			
+			// aapt resource value: 0x7f07005e
+			public const int editTextAutorizacion = 2131165278;
+			
+			// aapt resource value: 0x7f07005f
+			public const int editTextComentario = 2131165279;
+			
+			// aapt resource value: 0x7f070060
+			public const int editTextFolio = 2131165280;
+			
+			// aapt resource value: 0x7f070061
+			public const int editTextImporte = 2131165281;
+			
+			// aapt resource value: 0x7f070062
+			public const int EditTextPassword = 2131165282;
+			
+			// aapt resource value: 0x7f070063
+			public const int EditTextUsuario = 2131165283;
+			
+			// aapt resource value: 0x7f070064
+			public const int lblAviso = 2131165284;
+			
+			// aapt resource value: 0x7f070065
+			public const int lblConcepto = 2131165285;
+			
+			// aapt resource value: 0x7f070066
+			public const int lblValor = 2131165286;
+			
+			// aapt resource value: 0x7f070067
+			public const int ListaDepositos = 2131165287;
+			
+			// aapt resource value: 0x7f070068
+			public const int mensaje_espera = 2131165288;
+			
+			// aapt resource value: 0x7f070069
+			public const int menu = 2131165289;
+			
+			// aapt resource value: 0x7f07006a
+			public const int menu_basico_etiqueta = 2131165290;
+			
+			// aapt resource value: 0x7f07006b
+			public const int menu_zaltarex1 = 2131165291;
+			
+			// aapt resource value: 0x7f07006c
+			public const int passwordAnterior = 2131165292;
+			
+			// aapt resource value: 0x7f07006d
+			public const int passwordConfirmar = 2131165293;
+			
+			// aapt resource value: 0x7f07006e
+			public const int passwordNuevo = 2131165294;
+			
+			// aapt resource value: 0x7f07006f
+			public const int SesionCheckBox = 2131165295;
+			
+			// aapt resource value: 0x7f070070
+			public const int TextoComentarios = 2131165296;
+			
+			// aapt resource value: 0x7f070071
+			public const int TextoDestino = 2131165297;
+			
+			// aapt resource value: 0x7f070072
+			public const int TextoImporte = 2131165298;
+			
+			// aapt resource value: 0x7f070073
+			public const int TextoTelefono = 2131165299;
+			
+			// aapt resource value: 0x7f070074
+			public const int textViewBanco = 2131165300;
+			
+			// aapt resource value: 0x7f070075
+			public const int textViewEstado = 2131165301;
+			
+			// aapt resource value: 0x7f070076
+			public const int textViewFechaDeposito = 2131165302;
+			
+			// aapt resource value: 0x7f070077
+			public const int textViewImporte = 2131165303;
+			
+			// aapt resource value: 0x7f070078
+			public const int textViewMovimiento = 2131165304;
+			
+			// aapt resource value: 0x7f070079
+			public const int textViewNotaDeposito = 2131165305;
+			
 			static Id()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -418,6 +607,69 @@ namespace CalreTor {
 			// aapt resource value: 0x7f03001a
 			public const int UltimosDepositos = 2130903066;
 			
+			// aapt resource value: 0x7f03001b
+			public const int balance = 2130903067;
+			
+			// aapt resource value: 0x7f03001c
+			public const int confirmarrecarga = 2130903068;
+			
+			// aapt resource value: 0x7f03001d
+			public const int dashboard = 2130903069;
+			
+			// aapt resource value: 0x7f03001e
+			public const int depositoitem = 2130903070;
+			
+			// aapt resource value: 0x7f03001f
+			public const int detallepassword = 2130903071;
+			
+			// aapt resource value: 0x7f030020
+			public const int dialogo_espera = 2130903072;
+			
+			// aapt resource value: 0x7f030021
+			public const int ElementoBalance = 2130903073;
+			
+			// aapt resource value: 0x7f030022
+			public const int ElementoConfirmarRecarga = 2130903074;
+			
+			// aapt resource value: 0x7f030023
+			public const int ElementoDashboardAviso = 2130903075;
+			
+			// aapt resource value: 0x7f030024
+			public const int ElementoDashboardInformacion = 2130903076;
+			
+			// aapt resource value: 0x7f030025
+			public const int herramientas = 2130903077;
+			
+			// aapt resource value: 0x7f030026
+			public const int inicio_sesion = 2130903078;
+			
+			// aapt resource value: 0x7f030027
+			public const int menu_principal = 2130903079;
+			
+			// aapt resource value: 0x7f030028
+			public const int menu_principal_android4 = 2130903080;
+			
+			// aapt resource value: 0x7f030029
+			public const int MenuBasico = 2130903081;
+			
+			// aapt resource value: 0x7f03002a
+			public const int movimientos = 2130903082;
+			
+			// aapt resource value: 0x7f03002b
+			public const int opcionesbalance = 2130903083;
+			
+			// aapt resource value: 0x7f03002c
+			public const int recarga = 2130903084;
+			
+			// aapt resource value: 0x7f03002d
+			public const int reportarcompra = 2130903085;
+			
+			// aapt resource value: 0x7f03002e
+			public const int reportes = 2130903086;
+			
+			// aapt resource value: 0x7f03002f
+			public const int splash = 2130903087;
+			
 			static Layout()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -446,6 +698,27 @@ namespace CalreTor {
 			
 			// aapt resource value: 0x7f040003
 			public const int usuarioInvitado = 2130968579;
+			
+			// aapt resource value: 0x7f040006
+			public const int archivoInicioSesion = 2130968582;
+			
+			// aapt resource value: 0x7f040007
+			public const int desarrollo = 2130968583;
+			
+			// aapt resource value: 0x7f040008
+			public const int desarrolloPassword = 2130968584;
+			
+			// aapt resource value: 0x7f040009
+			public const int desarrolloUsuario = 2130968585;
+			
+			// aapt resource value: 0x7f04000a
+			public const int NombreApp = 2130968586;
+			
+			// aapt resource value: 0x7f04000b
+			public const int perfilUsuario = 2130968587;
+			
+			// aapt resource value: 0x7f04000c
+			public const int UrlCorreoSugerencias = 2130968588;
 			
 			static String()
 			{

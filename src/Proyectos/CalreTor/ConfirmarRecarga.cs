@@ -43,7 +43,7 @@ namespace CalreTor {
 
 		ZaltarexContenido Contenido {
 			get {
-				return Activity.FindViewById<ZaltarexContenido>(Resource.Id.contenido);
+				return Activity.FindViewById<ZaltarexContenido>(Resource.Id.container);
 			}
 		}
 

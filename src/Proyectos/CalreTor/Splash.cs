@@ -47,7 +47,7 @@ namespace CalreTor {
 
 		void IniciarActividad() {
 			SetContentView(Resource.Layout.splash);
-			var archivoDatos = Resources.GetString(Resource.String.archivoConfiguracion);
+			var archivoDatos = Resources.GetString(Resource.String.archivoInicioSesion);
 			_rutaDatos = Path.Combine(FilesDir.AbsolutePath, archivoDatos);
 			if (ExistenDatos()) {
 				InicioSesionAutomatico();
@@ -87,14 +87,14 @@ namespace CalreTor {
 		}
 
 		void IniciarSesion(string usuario, string password) {
-			var version = Resources.GetString(Resource.String.versionAplicacion);
-			var plataforma = Resources.GetString(Resource.String.nombrePlataforma);
+			var perfil = Resources.GetString(Resource.String.perfilUsuario);
+			var nombreApp = Resources.GetString(Resource.String.nombreAplicacion);
 
 			Api.IniciarSesion(usuario: usuario,
-							  password: password,
-			                  versionAplicacion: version,
-			                  plataforma: plataforma,
-			                  aplicacionMultimarca: false)
+							  contrasena: password,
+			                  servidor: perfil,
+			                  idAplicacion: nombreApp,
+			                  actualizarElementos: false)
 				.AlTerminar(resultado => {
 				if (resultado.Exitoso) {
 					var intent = new Intent(this, typeof(MenuPrincipal));
