@@ -1,6 +1,9 @@
+using System.IO;
 using System.Linq;
 using Xunit;
 using Zaltarex;
+using Zaltarex.JSon;
+using Zaltarex.Navegacion;
 using ZaltarexServiceJS;
 
 namespace CalreTor.Tests
@@ -31,6 +34,57 @@ namespace CalreTor.Tests
 
             Assert.False(sesion.Exitoso);
             Assert.Equal("Usuario o contraseña incorrectos", sesion.Mensaje);
+        }
+
+        [Fact]
+        public void ColaSolicitudEncadenaSolicitudesYFuncionesYEsperarDaLaUltimaRespuesta()
+        {
+            using var servicio = Servicio.Iniciar();
+            Api.IniciarSesion("tienda", "clave1", Servidor, "CalreTor").Ejecutar();
+            string banco = null, saldo = null;
+
+            var ultima = ColaSolicitud.Iniciar(Api.ObtenerBancos("CalreTor"))
+                .Continuar(r => { banco = r.Resultados[0][0]["Nombre"]; })
+                .Continuar((Respuesta r) => Api.ObtenerDashboard())
+                .Continuar(r => { saldo = r.Resultados[0][0]["Valor"]; })
+                .Continuar(() => Api.ObtenerUltimosMovimientos())
+                .Esperar();
+
+            Assert.Equal("Banamex", banco);
+            Assert.Equal("$1,500.00", saldo);
+            Assert.Equal("5559876543", ultima.Resultados[0][0]["Transacción"]);
+        }
+
+        [Fact]
+        public void LosElementosDeNavegacionLleganConSusCamposEImagenesYSeGuardanEnElCache()
+        {
+            using var servicio = Servicio.Iniciar();
+            var cache = Directory.CreateTempSubdirectory("elementos").FullName;
+            Api.InicializarParametros(cache, "CalreTor", 480);
+
+            var sesion = Api.IniciarSesion("tienda", "clave1", Servidor, "CalreTor", actualizarElementos: true).Ejecutar();
+            var raiz = Elemento.ObtenerElementos(0);
+
+            Assert.True(sesion.Exitoso, sesion.Mensaje);
+            Assert.Equal(new[] { "Recarga", "Reportes" }, raiz.Select(e => e.Nombre));
+            Assert.Equal(new[] { "Telefono", "Monto" }, raiz[0].Campos.Select(c => c.Nombre));
+            Assert.True(File.Exists(raiz[0].ImagenLocal));
+            Assert.Equal(new[] { "Movimientos del día" }, Elemento.ObtenerElementos(2).Select(e => e.Nombre));
+            var guardados = CacheElementos.Cargar(cache);
+            Assert.Equal(new[] { 1, 2, 3 }, guardados.Select(e => e.Id));
+            Assert.Equal(TamañoElementos.Icono, guardados[2].Tamaño);
+            Assert.Equal("OBTPRODRECARGAMATIC", guardados[0].Campos[1].OrigenDatos);
+        }
+
+        [Fact]
+        public void ObtenerUsuariosRolDaLosUsuariosDeEseRol()
+        {
+            using var servicio = Servicio.Iniciar();
+            Api.IniciarSesion("distribuidor", "clave3", Servidor, "CalreTor").Ejecutar();
+
+            var usuarios = Api.Obtener_Usuarios_Rol(2).Ejecutar();
+
+            Assert.Equal(new[] { "tienda", "abarrotes" }, usuarios.Resultados[0].Select(r => r["Usuario"]));
         }
     }
 }

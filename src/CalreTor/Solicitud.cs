@@ -77,7 +77,7 @@ namespace Zaltarex
         {
             Proceso();
             var sg = ProcesoFinalizado();
-            if (sg != null) return sg.Ejecutar();
+            if (sg != null) sg.Ejecutar();
             return Respuesta;
         }
         
