@@ -69,7 +69,6 @@ namespace Android.Runtime
         internal static void Lanzar(Activity origen, Intent intent)
         {
             var actividad = (Activity)Activator.CreateInstance(intent.Tipo);
-            actividad.Intent = intent;
             Actividades.Add(actividad);
             actividad.Crear();
             if (origen != null && origen.GetType().GetCustomAttribute<ActivityAttribute>().NoHistory)

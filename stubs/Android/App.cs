@@ -66,7 +66,7 @@ namespace Android.OS
 
     public interface IBinder { }
 
-    public enum BuildVersionCodes { GingerbreadMr1 = 10, Honeycomb = 11 }
+    public enum BuildVersionCodes { Honeycomb = 11 }
 
     public class Build
     {
@@ -141,7 +141,6 @@ namespace Android.Content
 
         internal Type Tipo { get; }
         public string Action { get; }
-        public Android.Net.Uri Data { get; private set; }
 
         public Intent PutExtra(string name, Java.Lang.Object value)
         {
@@ -151,11 +150,7 @@ namespace Android.Content
 
         public Java.Lang.Object GetParcelableExtra(string name) => _extras.TryGetValue(name, out var valor) ? valor : null;
 
-        public Intent SetData(Android.Net.Uri data)
-        {
-            Data = data;
-            return this;
-        }
+        public Intent SetData(Android.Net.Uri data) => this;
     }
 
     public class DialogClickEventArgs : EventArgs
@@ -191,7 +186,6 @@ namespace Android.App
             Window = new Window { DecorView = new FrameLayout(this) };
         }
 
-        public Intent Intent { get; set; }
         public Window Window { get; }
         public LayoutInflater LayoutInflater => new LayoutInflater(this);
         public PackageManager PackageManager { get; } = new PackageManager();

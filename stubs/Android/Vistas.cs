@@ -32,7 +32,7 @@ namespace Android.Util
 
 namespace Android.Views
 {
-    public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
+    public enum ViewStates { Visible = 0, Gone = 8 }
 
     [Flags]
     public enum SoftInput { AdjustPan = 32 }
@@ -49,6 +49,7 @@ namespace Android.Views
     public class View : Java.Lang.Object
     {
         internal int Fondo;
+        int _izquierda;
 
         public View(Context context) { Context = context; }
 
@@ -76,7 +77,6 @@ namespace Android.Views
         public bool Enabled { get; set; } = true;
         public int Width { get; }
         public int Height { get; }
-        public int Left { get; private set; }
         public Resources Resources => Context.Resources;
         public IBinder WindowToken => null;
 
@@ -90,7 +90,7 @@ namespace Android.Views
 
         internal virtual View Buscar(int id) => Id == id ? this : null;
 
-        public void OffsetLeftAndRight(int offset) => Left += offset;
+        public void OffsetLeftAndRight(int offset) => _izquierda += offset;
 
         public void Invalidate()
         {
@@ -297,22 +297,13 @@ namespace Android.Widget
 
         public event EventHandler<ItemClickEventArgs> ItemClick;
 
-        internal void ElegirFila(int posicion, View fila, long id) => ItemClick?.Invoke(this, new ItemClickEventArgs(this, fila, posicion, id));
+        internal void ElegirFila(int posicion) => ItemClick?.Invoke(this, new ItemClickEventArgs(posicion));
 
         public class ItemClickEventArgs : EventArgs
         {
-            public ItemClickEventArgs(AdapterView parent, View view, int position, long id)
-            {
-                Parent = parent;
-                View = view;
-                Position = position;
-                Id = id;
-            }
+            public ItemClickEventArgs(int position) { Position = position; }
 
-            public AdapterView Parent { get; }
-            public View View { get; }
             public int Position { get; }
-            public long Id { get; }
         }
     }
 

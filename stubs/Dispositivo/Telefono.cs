@@ -108,7 +108,7 @@ namespace Dispositivo
                     var fila = int.Parse(partes[2]);
                     if (fila >= lista.Adapter.Count)
                         throw new ArgumentException(partes[2]);
-                    return () => lista.ElegirFila(fila, lista.Adapter.GetView(fila, null, lista), lista.Adapter.GetItemId(fila));
+                    return () => lista.ElegirFila(fila);
                 case "fecha":
                     var calendario = (DatePickerDialog)dialogo;
                     var fecha = DateTime.ParseExact(partes[1], "yyyy-MM-dd", CultureInfo.InvariantCulture);
