@@ -29,10 +29,12 @@ namespace Android.Runtime
         internal static readonly Dictionary<string, Func<Intent, Result>> Aplicaciones = new Dictionary<string, Func<Intent, Result>>();
         internal static bool Terminada;
         static Dictionary<string, string> _textos;
+        static Type _recurso;
 
         internal static void Iniciar(Assembly aplicacion, int sdk, string rutaDatos)
         {
             Aplicacion = aplicacion;
+            _recurso = aplicacion.GetTypes().First(t => t.Name == "Resource" && t.GetNestedType("Id") != null);
             Sdk = sdk;
             RutaDatos = rutaDatos;
             Bucle = new BuclePrincipal();
@@ -49,9 +51,7 @@ namespace Android.Runtime
 
         internal static Activity Actual => Actividades.LastOrDefault();
 
-        static Type Clase(string clase) => Aplicacion.GetTypes().First(t => t.Name == "Resource" && t.GetNestedType("Id") != null).GetNestedType(clase);
-
-        static IEnumerable<FieldInfo> Constantes(string clase) => Clase(clase).GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.IsLiteral);
+        static IEnumerable<FieldInfo> Constantes(string clase) => _recurso.GetNestedType(clase).GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.IsLiteral);
 
         internal static string Nombre(string clase, int id) => Constantes(clase).FirstOrDefault(f => (int)f.GetRawConstantValue() == id)?.Name;
 
