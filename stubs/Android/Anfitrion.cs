@@ -78,8 +78,6 @@ namespace Android.Runtime
         internal static void Quitar(Activity actividad)
         {
             Actividades.Remove(actividad);
-            if (Actividades.Count == 0)
-                Terminada = true;
         }
 
         internal static void Terminar()

@@ -32,7 +32,7 @@ namespace Dispositivo
             };
         }
 
-        public bool Apagado => Anfitrion.Terminada;
+        public bool Apagado => Anfitrion.Terminada || Anfitrion.Actual == null;
 
         public string Encender()
         {
@@ -110,7 +110,7 @@ namespace Dispositivo
                         throw new ArgumentException(partes[2]);
                     return () => lista.ElegirFila(fila);
                 case "fecha":
-                    var calendario = (DatePickerDialog)dialogo;
+                    var calendario = (DatePickerDialog)dialogo ?? throw new ArgumentException(partes[0]);
                     var fecha = DateTime.ParseExact(partes[1], "yyyy-MM-dd", CultureInfo.InvariantCulture);
                     return () => calendario.Fecha = fecha;
                 case "aceptar":
