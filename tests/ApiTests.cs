@@ -53,6 +53,14 @@ namespace CalreTor.Tests
             Assert.Equal("Banamex", banco);
             Assert.Equal("$1,500.00", saldo);
             Assert.Equal("5559876543", ultima.Resultados[0][0]["Transacción"]);
+
+            var bancos = Api.ObtenerBancos("CalreTor");
+            bancos.Ejecutar();
+            var despues = ColaSolicitud.Iniciar(bancos).Continuar(() => Api.ObtenerDashboard()).Esperar();
+            Assert.Equal("Saldo disponible", despues.Resultados[0][0]["Concepto"]);
+
+            var fallida = ColaSolicitud.Iniciar(Api.ObtenerBancos("CalreTor")).Continuar(r => { saldo = r.Resultados[0][0]["Saldo"]; }).Esperar();
+            Assert.False(fallida.Exitoso);
         }
 
         [Fact]
@@ -61,6 +69,8 @@ namespace CalreTor.Tests
             using var servicio = Servicio.Iniciar();
             var cache = Directory.CreateTempSubdirectory("elementos").FullName;
             Api.InicializarParametros(cache, "CalreTor", 480);
+            var anterior = Path.Combine(Directory.CreateDirectory(Path.Combine(cache, "CacheImagenes")).FullName, "1.png");
+            File.WriteAllText(anterior, "imagen de un inicio anterior");
 
             var sesion = Api.IniciarSesion("tienda", "clave1", Servidor, "CalreTor", actualizarElementos: true).Ejecutar();
             var raiz = Elemento.ObtenerElementos(0);
@@ -69,6 +79,7 @@ namespace CalreTor.Tests
             Assert.Equal(new[] { "Recarga", "Reportes" }, raiz.Select(e => e.Nombre));
             Assert.Equal(new[] { "Telefono", "Monto" }, raiz[0].Campos.Select(c => c.Nombre));
             Assert.True(File.Exists(raiz[0].ImagenLocal));
+            Assert.Equal("imagen de un inicio anterior", File.ReadAllText(anterior));
             Assert.Equal(new[] { "Movimientos del día" }, Elemento.ObtenerElementos(2).Select(e => e.Nombre));
             var guardados = CacheElementos.Cargar(cache);
             Assert.Equal(new[] { 1, 2, 3 }, guardados.Select(e => e.Id));

@@ -15,6 +15,9 @@ namespace CalreTor.Tests
             Assert.Contains("[1] lblConcepto=\"Recargas del día\" lblValor=\"0\"", pantalla);
             Assert.Contains("dashboardGrupoAvisos", pantalla);
             Assert.Contains("lblAviso=\"Mantenimiento del servicio", pantalla);
+
+            prueba.Servicio.Avisos.Clear();
+            Assert.DoesNotContain("lblAviso", prueba.Hacer("tocar botonActualizar"));
         }
 
         [Fact]

@@ -37,6 +37,7 @@ namespace CalreTor.Tests
             Assert.Contains("    menu (deshabilitado)\n", reportes);
             Assert.Contains("    menu\n", prueba.Hacer("deslizar container 10 300"));
             Assert.Contains("    menu (deshabilitado)\n", prueba.Hacer("deslizar container 300 10"));
+            Assert.Contains("    menu (deshabilitado)\n", prueba.Hacer("deslizar container 10 300 12"));
 
             Assert.Contains("contenido_titulo \"Inicio\"", prueba.Hacer("atras"));
             Assert.Contains("== (la aplicación terminó)", prueba.Hacer("atras"));

@@ -7,7 +7,7 @@ namespace CalreTor.Tests
 {
     public sealed class Prueba : IDisposable
     {
-        readonly Servicio _servicio = Servicio.Iniciar();
+        public readonly Servicio Servicio = Servicio.Iniciar();
         readonly string _datos = Directory.CreateTempSubdirectory("calretor").FullName;
         Telefono _telefono;
 
@@ -38,7 +38,7 @@ namespace CalreTor.Tests
 
         public void Dispose()
         {
-            _servicio.Dispose();
+            Servicio.Dispose();
             Directory.Delete(_datos, true);
         }
     }

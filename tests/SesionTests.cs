@@ -31,7 +31,9 @@ namespace CalreTor.Tests
 
             Assert.StartsWith("== MenuPrincipal", pantalla);
             Assert.Contains("contenido_titulo \"Inicio\"", pantalla);
-            Assert.Equal("{\"usuario\":\"tienda\",\"pass\":\"clave1\"}", File.ReadAllText(prueba.ArchivoSesion));
+            var guardado = File.ReadAllText(prueba.ArchivoSesion);
+            Assert.StartsWith("{\"usuario\":\"tienda\",\"firma\":", guardado);
+            Assert.DoesNotContain("clave1", guardado);
         }
 
         [Fact]

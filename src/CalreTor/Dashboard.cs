@@ -172,6 +172,7 @@ namespace CalreTor
 
                     MenuPrincipal.ListaElementosInformacion = new List<DashboardInformacionElemento>();
                     MenuPrincipal.ListaElementosAvisos = new List<DashboardAvisoElemento>();
+                    this.GrupoAvisos.Visibility = ViewStates.Gone;
 
                     foreach (var t in r.Resultados[0])
                     {

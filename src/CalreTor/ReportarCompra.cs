@@ -193,6 +193,7 @@ namespace CalreTor
         private void BotonCapturarFicha_Click(object sender, EventArgs e)
         {
             var nombreImagen = string.Format("ficha_{0}.jpg", Guid.NewGuid().ToString());
+            this.MenuPrincipal.ImagenRecibida -= MenuPrincipal_ImagenRecibida;
             this.MenuPrincipal.ImagenRecibida += MenuPrincipal_ImagenRecibida;
             this.MenuPrincipal.TomarFoto(nombreImagen);
         }
@@ -200,6 +201,7 @@ namespace CalreTor
 
         private void MenuPrincipal_ImagenRecibida(object sender, ImagenRecibidaEventArgs args)
         {
+            ((MenuPrincipal)sender).ImagenRecibida -= MenuPrincipal_ImagenRecibida;
             int height = this.ImagenCapturada.Height;
             int width = this.Resources != null ? this.Resources.DisplayMetrics.WidthPixels : 500;
 

@@ -11,7 +11,7 @@ namespace Zaltarex
         {
             var now = DateTime.Now;
             var origen = new DateTime(2008, 10, 21);
-            var cst = Convert.ToInt32((now - origen).TotalSeconds * 3);
+            var cst = unchecked((int)Convert.ToInt64((now - origen).TotalSeconds * 3));
             return cst;
         }
         public static byte[] GenerarFirma1(string usuario, string contrasena)

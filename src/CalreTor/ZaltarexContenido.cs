@@ -141,9 +141,9 @@ namespace Zaltarex
 
             Contenido.OffsetLeftAndRight(contentOffset);
 
-            if (this._abrir && this._contentOffsetX == 0)
+            if (!this._siguiendo && this._abrir && this._contentOffsetX == 0)
                 this._abrir = false;
-            else if (!this._abrir && this._contentOffsetX == this.MaxOffset)
+            else if (!this._siguiendo && !this._abrir && this._contentOffsetX == this.MaxOffset)
                 this._abrir = true;
 
             this.Invalidate();
@@ -161,6 +161,7 @@ namespace Zaltarex
                 if (!this._abrir && this._inicioX > ancho)
                     return false;
 
+                _velocidadSeguimiento?.Recycle();
                 _velocidadSeguimiento = VelocityTracker.Obtain();
                 _velocidadSeguimiento.AddMovement(ev);
 

@@ -110,7 +110,7 @@ namespace Zaltarex
             ResHorizontal = resHorizontal;
         }
 
-        public static Sesion IniciarSesion(string usuario, string contrasena, string servidor, string idAplicacion, bool actualizarElementos = false)
+        public static Sesion IniciarSesion(string usuario, string contrasena, string servidor, string idAplicacion, bool actualizarElementos = false, byte[] firmaGuardada = null)
         {
             Sesion sesion = new Sesion();
             usuario = usuario.ToLower();
@@ -119,7 +119,7 @@ namespace Zaltarex
 
             sesion.Proceso = new ThreadStart(() =>
             {
-                byte[] firma = Seguridad.GenerarFirma1(usuario, contrasena);
+                byte[] firma = firmaGuardada ?? Seguridad.GenerarFirma1(usuario, contrasena);
                 int cst = Seguridad.GenerarCst();
                 string firmaSolicitud = Seguridad.GenerarFirma2(firma, cst);
                 Auth auth = new Auth(usuario, firmaSolicitud, cst, idAplicacion);
@@ -154,7 +154,7 @@ namespace Zaltarex
                     return;
                 }
 
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                using HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                 Stream stream = response.GetResponseStream();
                 StreamReader reader = new StreamReader(stream, Encoding.UTF8);
                 resultadoString = reader.ReadToEnd();
@@ -248,7 +248,7 @@ namespace Zaltarex
                     return;
                 }
 
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                using HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                 Stream stream = response.GetResponseStream();
                 StreamReader reader = new StreamReader(stream, Encoding.UTF8);
                 resultadoString = reader.ReadToEnd();
@@ -317,7 +317,7 @@ namespace Zaltarex
                 try
                 {
                     request = (HttpWebRequest)WebRequest.Create(uri);
-                    FileStream archivo = File.Open(ruta, FileMode.Open, FileAccess.ReadWrite);
+                    using FileStream archivo = File.Open(ruta, FileMode.Open, FileAccess.ReadWrite);
                     MemoryStream contenido = new MemoryStream();
                     archivo.CopyTo(contenido);
                     request.Method = "POST";
@@ -334,7 +334,7 @@ namespace Zaltarex
                     return;
                 }
 
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                using HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                 Stream stream = response.GetResponseStream();
                 StreamReader reader = new StreamReader(stream, Encoding.UTF8);
                 resultadoString = reader.ReadToEnd();

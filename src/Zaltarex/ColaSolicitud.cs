@@ -35,18 +35,23 @@ namespace Zaltarex
 
         public void Detener()
         {
-            funciones.Clear();
-            LiberarEspera();
-            _iniciado = false;
+            lock (funciones)
+            {
+                funciones.Clear();
+                LiberarEspera();
+                _iniciado = false;
+            }
         }
 
         public void Iniciar()
         {
-            if (!_iniciado)
-            {
-                _iniciado = true;
-                Siguiente();
-            }
+            lock (funciones)
+                if (!_iniciado)
+                {
+                    _iniciado = true;
+                    are.Reset();
+                    Siguiente();
+                }
         }
 
         #region Continuar
@@ -57,7 +62,11 @@ namespace Zaltarex
         /// <returns></returns>
         public ColaSolicitud Continuar(Solicitud solicitud)
         {
-            _iniciado = true;
+            lock (funciones)
+            {
+                _iniciado = true;
+                are.Reset();
+            }
             solicitud.AlTerminar((Respuesta r) =>
             {
                 _ultimaRespuesta = r;
@@ -72,7 +81,8 @@ namespace Zaltarex
         /// <returns></returns>
         public ColaSolicitud Continuar(AlEntregarRespuesta funcion)
         {
-            funciones.Add(funcion);
+            lock (funciones)
+                funciones.Add(funcion);
             if (autoiniciar)
                 Iniciar();
             return this;
@@ -85,7 +95,8 @@ namespace Zaltarex
         /// <returns></returns>
         public ColaSolicitud Continuar(AlEntregarRespuesta2 funcion)
         {
-            funciones.Add(funcion);
+            lock (funciones)
+                funciones.Add(funcion);
             if (autoiniciar)
                 Iniciar();
 
@@ -99,7 +110,8 @@ namespace Zaltarex
         /// <returns></returns>
         public ColaSolicitud Continuar(AlEntregarRespuesta3 funcion)
         {
-            funciones.Add(funcion);
+            lock (funciones)
+                funciones.Add(funcion);
             if (autoiniciar)
                 Iniciar();
             return this;
@@ -117,16 +129,17 @@ namespace Zaltarex
         {
             Delegate funcion;
 
-            if (funciones.Count > 0)
-            {
-                funcion = funciones[0];
-                funciones.RemoveAt(0);
-            }
-            else
-            {
-                LiberarEspera();
-                return;
-            }
+            lock (funciones)
+                if (funciones.Count > 0)
+                {
+                    funcion = funciones[0];
+                    funciones.RemoveAt(0);
+                }
+                else
+                {
+                    LiberarEspera();
+                    return;
+                }
 
             #region Nueva instrucción
             Solicitud siguienteSolicitud = null;
@@ -152,6 +165,9 @@ namespace Zaltarex
 
             worker.RunWorkerCompleted += (object sender, RunWorkerCompletedEventArgs args) =>
             {
+                if (args.Error != null)
+                    _ultimaRespuesta = Respuesta.GenerarError(args.Error.Message);
+
                 if (siguienteSolicitud == null)
                 {
                     Siguiente();

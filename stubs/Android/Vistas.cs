@@ -191,6 +191,8 @@ namespace Android.Views
 
         public void AddMovement(MotionEvent e) => _movimientos.Add(e);
 
+        public void Recycle() => _movimientos.Clear();
+
         public void ComputeCurrentVelocity(int units, float maxVelocity)
         {
             var primero = _movimientos.First();

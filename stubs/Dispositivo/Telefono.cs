@@ -123,13 +123,18 @@ namespace Dispositivo
                     return dialogo.Cancelable ? dialogo.Cancel : null;
                 case "deslizar":
                     var vista = Vista(1);
-                    float desde = float.Parse(partes[2], CultureInfo.InvariantCulture), hasta = float.Parse(partes[3], CultureInfo.InvariantCulture);
+                    var puntos = partes.Skip(2).Select(p => float.Parse(p, CultureInfo.InvariantCulture)).ToArray();
+                    if (puntos.Length < 2)
+                        throw new ArgumentException(partes[0]);
+                    var pasos = (puntos.Length - 1) * 10;
                     return () =>
                     {
-                        for (var paso = 0; paso <= 10; paso++)
+                        for (var paso = 0; paso <= pasos; paso++)
                         {
-                            var accion = paso == 0 ? MotionEventActions.Down : paso == 10 ? MotionEventActions.Up : MotionEventActions.Move;
-                            vista.DispatchTouchEvent(MotionEvent.Obtain(0, paso * 20, accion, desde + (hasta - desde) * paso / 10, 100, MetaKeyStates.None));
+                            var accion = paso == 0 ? MotionEventActions.Down : paso == pasos ? MotionEventActions.Up : MotionEventActions.Move;
+                            var tramo = Math.Min(paso / 10, puntos.Length - 2);
+                            var x = puntos[tramo] + (puntos[tramo + 1] - puntos[tramo]) * (paso - tramo * 10) / 10;
+                            vista.DispatchTouchEvent(MotionEvent.Obtain(0, paso * 20, accion, x, 100, MetaKeyStates.None));
                         }
                     };
                 default:

@@ -19,6 +19,8 @@ namespace System.Json
 
         public virtual JsonValue this[string key] => throw new InvalidOperationException();
 
+        public virtual bool ContainsKey(string key) => throw new InvalidOperationException();
+
         public static JsonValue Parse(string jsonString)
         {
             using var documento = JsonDocument.Parse(jsonString);
@@ -111,6 +113,8 @@ namespace System.Json
         public override int Count => _pares.Count;
 
         public override JsonValue this[string key] => _pares.First(p => p.Key == key).Value;
+
+        public override bool ContainsKey(string key) => _pares.Any(p => p.Key == key);
 
         public void Add(KeyValuePair<string, JsonValue> item)
         {

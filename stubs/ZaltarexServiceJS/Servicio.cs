@@ -60,6 +60,8 @@ namespace ZaltarexServiceJS
             return servicio;
         }
 
+        public JsonArray Avisos => _datos["avisos"].AsArray();
+
         public void Dispose() => _escucha.Close();
 
         async void Escuchar()

@@ -100,7 +100,7 @@ namespace CalreTor
 			if (CheckSesion.Checked) {
 				var claves = new JsonObject {
 					new KeyValuePair<string, JsonValue> ("usuario", TextoUsuario.Text),
-					new KeyValuePair<string, JsonValue> ("pass", TextoPassword.Text)};
+					new KeyValuePair<string, JsonValue> ("firma", Convert.ToBase64String (Api.SesionActual.Firma))};
 					
 				if (File.Exists (_rutaDatos))
 					File.Delete (_rutaDatos);

@@ -102,7 +102,7 @@ namespace Zaltarex.Navegacion
 				var request = (HttpWebRequest)WebRequest.Create(url);
 				request.Timeout = 5000;
 				request.ReadWriteTimeout = 20000;
-				var response = (HttpWebResponse)request.GetResponse();
+				using var response = (HttpWebResponse)request.GetResponse();
 				if (!Directory.Exists(Api.RutaCache))
 				{
 					Directory.CreateDirectory(Api.RutaCache);
@@ -113,9 +113,11 @@ namespace Zaltarex.Navegacion
 					Directory.CreateDirectory(directory);
 				}
 				var format = url.Split('.').Last();
+				while (Directory.GetFiles(directory, _lastIdImgCache.ToString(CultureInfo.InvariantCulture) + ".*").Length > 0)
+					_lastIdImgCache++;
 				fileLocal = Path.Combine(directory, _lastIdImgCache++.ToString(CultureInfo.InvariantCulture) + "." + format);
-				var fso = File.Create(fileLocal);
-				var s = response.GetResponseStream();
+				using var fso = File.Create(fileLocal);
+				using var s = response.GetResponseStream();
 				s.CopyTo(fso);
 				fso.Close();
 				s.Close();
@@ -124,6 +126,7 @@ namespace Zaltarex.Navegacion
 			catch (Exception e)
 			{
 				Console.WriteLine("Error al cargar la imagen\n" + e);
+				fileLocal = "";
 			}
 			return fileLocal;
 		}

@@ -47,8 +47,8 @@ namespace Zaltarex
 				builder.SetCancelable(false);
 				builder.SetPositiveButton("Aceptar", AceptarClick);
 
-				_dialogEsperaSupport = builder.Create();
-				_dialogEsperaSupport.Show();
+				var aviso = builder.Create();
+				aviso.Show();
 			}
 		}
 

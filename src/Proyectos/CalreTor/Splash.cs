@@ -70,8 +70,8 @@ namespace CalreTor {
 		void InicioSesionAutomatico() {
 			var datos = ObtenerDatos();
 			var usuario = (string)datos["usuario"];
-			var password = (string)datos["pass"];
-			IniciarSesion(usuario, password);
+			var firma = datos.ContainsKey("firma") ? Convert.FromBase64String((string)datos["firma"]) : Seguridad.GenerarFirma1(usuario, (string)datos["pass"]);
+			IniciarSesion(usuario, firma);
 		}
 
 		#region Metodos
@@ -86,15 +86,16 @@ namespace CalreTor {
 			return datosJson ?? JsonValue.Parse("");
 		}
 
-		void IniciarSesion(string usuario, string password) {
+		void IniciarSesion(string usuario, byte[] firma) {
 			var perfil = Resources.GetString(Resource.String.perfilUsuario);
 			var nombreApp = Resources.GetString(Resource.String.nombreAplicacion);
 
 			Api.IniciarSesion(usuario: usuario,
-							  contrasena: password,
+							  contrasena: null,
 			                  servidor: perfil,
 			                  idAplicacion: nombreApp,
-			                  actualizarElementos: false)
+			                  actualizarElementos: false,
+			                  firmaGuardada: firma)
 				.AlTerminar(resultado => {
 				if (resultado.Exitoso) {
 					var intent = new Intent(this, typeof(MenuPrincipal));
