@@ -46,7 +46,7 @@ namespace CalreTor
                     return this._comunes;
                 }
 
-                this._comunes = new Zaltarex.Comunes(((Activity)this.Activity).LayoutInflater, this.Activity);
+                this._comunes = new Zaltarex.Comunes(this.Activity.LayoutInflater, this.Activity);
                 return this._comunes;
             }
 

@@ -28,7 +28,7 @@ namespace CalreTor {
 		}
 
 		public override View GetView(int position, View convertView, ViewGroup parent) {
-			var item = convertView ?? ((Activity)_activity).LayoutInflater.Inflate(Resource.Layout.depositoitem, parent, false);
+			var item = convertView ?? _activity.LayoutInflater.Inflate(Resource.Layout.depositoitem, parent, false);
 			var textViewFecha = item.FindViewById<TextView>(Resource.Id.textViewFechaDeposito);
 			var textViewBanco = item.FindViewById<TextView>(Resource.Id.textViewBanco);
 			var textViewMovimiento = item.FindViewById<TextView>(Resource.Id.textViewMovimiento);

@@ -160,7 +160,7 @@ namespace CalreTor
 		{ 
 			get 
 			{
-				if ((int)Android.OS.Build.VERSION.SdkInt >= 11)
+				if (Build.VERSION.SdkInt >= BuildVersionCodes.Honeycomb)
 					return Activity.FindViewById<Zaltarex.ZaltarexContenido> (Resource.Id.container);
 				else
 					return Activity.FindViewById<Zaltarex.ZaltarexContenidoSupport> (Resource.Id.container);
@@ -249,7 +249,7 @@ namespace CalreTor
 		{ 
 			get 
 			{
-				if ((int)Android.OS.Build.VERSION.SdkInt >= 11)
+				if (Build.VERSION.SdkInt >= BuildVersionCodes.Honeycomb)
 					return Activity.FindViewById<Zaltarex.ZaltarexContenido> (Resource.Id.container);
 				else
 					return Activity.FindViewById<Zaltarex.ZaltarexContenidoSupport> (Resource.Id.container);

@@ -22,7 +22,7 @@ namespace CalreTor
         {
             get
             {
-                if ((int)Build.VERSION.SdkInt >= 11)
+                if (Build.VERSION.SdkInt >= BuildVersionCodes.Honeycomb)
                 {
                     return this.Activity.FindViewById<ZaltarexContenido>(Resource.Id.container);
                 }

@@ -326,9 +326,9 @@ namespace Zaltarex
             //Realiza el movimiento del frame zaltarex_menu.
             if (e.Action == MotionEventActions.Move)
             {
-                float x = (int)e.HistorySize > 0 ? e.GetHistoricalX(0) : e.GetX();
+                float x = e.HistorySize > 0 ? e.GetHistoricalX(0) : e.GetX();
 
-                int intOffset = (int)Math.Round(Math.Abs((float)(x - _inicioX)));
+                int intOffset = (int)Math.Round(Math.Abs(x - _inicioX));
                 this.EstablecerNuevoOffSet(this._estadoAntesSeguimiento ? MaxOffset - Math.Min(MaxOffset, intOffset) : Math.Max(0, intOffset));
 
                 HabilitarMenu(!this._estadoAntesSeguimiento);
