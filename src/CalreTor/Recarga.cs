@@ -174,24 +174,21 @@ namespace CalreTor {
 		}
 
 		string[] ObtenerMarcas() {
-			string[] marcas =
+			return
 				(from m in MenuPrincipal.MontosMarcas
 				 group m by m.Marca into g
 				 select g.Key).ToArray();
-			return marcas;
 		}
 
 		string[] ObtenerMontos() {
-			string[] montos = (from t in MenuPrincipal.MontosMarcas where t.Marca == _marcaSeleccionada
+			return (from t in MenuPrincipal.MontosMarcas where t.Marca == _marcaSeleccionada
 				select t.Multiplicador).ToArray();
-			return montos;
 		}
 
 		string ObtenerProducto(string multiplicador) {
-			string producto =
+			return
 				(from t in MenuPrincipal.MontosMarcas where (t.Marca == _marcaSeleccionada && t.Multiplicador == multiplicador)
 				 select t.Clave).FirstOrDefault();
-			return producto;
 		}
 
 		int ObtenerIdRecurso(string marca) {

@@ -309,11 +309,9 @@ namespace CalreTor
 
         private string ObtenerIdBanco(string nombre)
         {
-            var res = (from t in MenuPrincipal.BancosDisponibles
-                      where t.Nombre == nombre
-                      select t.Id).FirstOrDefault();
-
-            return res;
+            return (from t in MenuPrincipal.BancosDisponibles
+                    where t.Nombre == nombre
+                    select t.Id).FirstOrDefault();
         }
     }
 }

@@ -148,18 +148,15 @@ namespace Zaltarex
             {
                 if (funcion.GetType() == typeof(AlEntregarRespuesta))
                 {
-                    AlEntregarRespuesta aer1 = (AlEntregarRespuesta)funcion;
-                    aer1(_ultimaRespuesta);
+                    ((AlEntregarRespuesta)funcion)(_ultimaRespuesta);
                 }
                 else if (funcion.GetType() == typeof(AlEntregarRespuesta2))
                 {
-                    AlEntregarRespuesta2 aer2 = (AlEntregarRespuesta2)funcion;
-                    siguienteSolicitud = aer2(_ultimaRespuesta);
+                    siguienteSolicitud = ((AlEntregarRespuesta2)funcion)(_ultimaRespuesta);
                 }
                 else if (funcion.GetType() == typeof(AlEntregarRespuesta3))
                 {
-                    AlEntregarRespuesta3 aer3 = (AlEntregarRespuesta3)funcion;
-                    siguienteSolicitud = aer3();
+                    siguienteSolicitud = ((AlEntregarRespuesta3)funcion)();
                 }
             };
 
@@ -174,12 +171,11 @@ namespace Zaltarex
                     return;
                 }
 
-                AlEntregarRespuesta alTerminar = (Respuesta r) =>
+                siguienteSolicitud.AlTerminar((Respuesta r) =>
                     {
                         _ultimaRespuesta = r;
                         Siguiente();
-                    };
-                siguienteSolicitud.AlTerminar(alTerminar);
+                    });
             };
             worker.RunWorkerAsync();
             #endregion

@@ -11,8 +11,7 @@ namespace Zaltarex
         {
             var now = DateTime.Now;
             var origen = new DateTime(2008, 10, 21);
-            var cst = unchecked((int)Convert.ToInt64((now - origen).TotalSeconds * 3));
-            return cst;
+            return unchecked((int)Convert.ToInt64((now - origen).TotalSeconds * 3));
         }
         public static byte[] GenerarFirma1(string usuario, string contrasena)
         {
@@ -20,8 +19,7 @@ namespace Zaltarex
             var a = Encoding.UTF8.GetBytes(usuario.ToUpper());
             var b = Encoding.UTF8.GetBytes(contrasena);
             var c = a.Concat(b).ToArray();
-            var firma = sha1.ComputeHash(c);
-            return firma;
+            return sha1.ComputeHash(c);
         }
 
         public static string GenerarFirma2(byte[] firma1, int cst)

@@ -418,9 +418,7 @@ namespace Zaltarex
             // Now we will load the image and have BitmapFactory resize it for us.
             options.InSampleSize = inSampleSize;
             options.InJustDecodeBounds = false;
-            Android.Graphics.Bitmap resizedBitmap = Android.Graphics.BitmapFactory.DecodeFile(fileName, options);
-
-            return resizedBitmap;
+            return Android.Graphics.BitmapFactory.DecodeFile(fileName, options);
         }
 
         public static int ToInt32(this string texto)

@@ -21,14 +21,13 @@ namespace Zaltarex.JSon
         }
         public JsonObject ObtenerJSonObject()
         {
-            var js = new JsonObject
+            return new JsonObject
             (
                 new KeyValuePair<string, JsonValue>("usuario", Usuario),
                 new KeyValuePair<string, JsonValue>("pass", Pass),
                 new KeyValuePair<string, JsonValue>("ts", Cst),
                 new KeyValuePair<string, JsonValue>("proxy", Proxy)
             );
-            return js;
         }
     }
 }

@@ -14,11 +14,10 @@ namespace Zaltarex.JSon
 
         public static Respuesta GenerarError(string error)
         {
-            var resp = new Respuesta()
+            return new Respuesta()
             {
                 Mensaje = error
             };
-            return resp;
         }
 
         public Respuesta()

@@ -48,8 +48,7 @@ namespace Zaltarex.Navegacion
 
                 var jsonString = System.IO.File.ReadAllText(archivoCache);
 
-                var elementos = new CacheElementos(jsonString);
-                return elementos;
+                return new CacheElementos(jsonString);
             }
             catch (Exception ex)
             {

@@ -33,7 +33,7 @@ namespace Zaltarex.Navegacion
         }
         public JsonValue ObtenerJsonValue()
         {
-            var js = new JsonObject
+            return new JsonObject
             (
                 new KeyValuePair<string, JsonValue>("Id", Id),
                 new KeyValuePair<string, JsonValue>("Tipo", Tipo),
@@ -44,7 +44,6 @@ namespace Zaltarex.Navegacion
                 new KeyValuePair<string, JsonValue>("Elemento", Elemento),
                 new KeyValuePair<string, JsonValue>("OrigenDatos", OrigenDatos)
             );
-            return js;
         }
 
         public int Id

@@ -59,8 +59,7 @@ namespace Zaltarex.Navegacion
 			Nombre = (string)js["Nombre"];
 			Descripcion = (string)js["Descripcion"];
 			Modulo = (int)js["Modulo"];
-			var n = (int)js["Tamaño"];
-			Tamaño = (TamañoElementos)n;
+			Tamaño = (TamañoElementos)(int)js["Tamaño"];
 			var campos = (JsonArray)js["Campos"];
 			Campos = campos.Select(item => new Campo(item)).ToList();
 			IncrementarNoVersion();
@@ -74,7 +73,7 @@ namespace Zaltarex.Navegacion
 		internal JsonValue ObtenerJsonValue()
 		{
 			var cs = new JsonArray(Campos.Select(c => c.ObtenerJsonValue()));
-			var wjs = new JsonObject(
+			return new JsonObject(
 				new KeyValuePair<string, JsonValue>("Id", Id),
 				new KeyValuePair<string, JsonValue>("Padre", Padre),
 				new KeyValuePair<string, JsonValue>("Clave", Clave),
@@ -86,7 +85,6 @@ namespace Zaltarex.Navegacion
 				new KeyValuePair<string, JsonValue>("Modulo", Modulo),
 				new KeyValuePair<string, JsonValue>("Tamaño", (int)Tamaño),
 				new KeyValuePair<string, JsonValue>("Campos", cs));
-			return wjs;
 		}
 
 		private static void CargarCacheImagenes()
@@ -199,8 +197,7 @@ namespace Zaltarex.Navegacion
 			ActualizarElementos();
 			if (Elementos != null)
 			{
-				var resultado = new List<Elemento>(Elementos.Where(e => e.Padre == idPadre));
-				return resultado;
+				return new List<Elemento>(Elementos.Where(e => e.Padre == idPadre));
 			}
 			return new List<Elemento>();
 		}
