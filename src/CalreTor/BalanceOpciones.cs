@@ -102,8 +102,8 @@ namespace CalreTor {
 								throw new Exception("No logro calcular algun importe");
 							}
                         }
-                    } catch (Exception e1) {
-                        string mensajeError = e1.InnerException == null ? e1.Message : e1.InnerException.Message;
+                    } catch (Exception ex) {
+                        string mensajeError = ex.InnerException == null ? ex.Message : ex.InnerException.Message;
 						Comunes.MostrarMensaje(mensajeError, Transaccion);
                     }
             });

@@ -84,8 +84,8 @@ namespace CalreTor {
 						Comunes.MostrarMensaje($"{r.Mensaje} \r\nIniciar sesión nuevamente.", Transaccion, 
 						                       (s, ea) => MenuPrincipal.CerrarSesion());
 					}
-				} catch (Exception e1) {
-					string mensajeError = e1.InnerException == null ? e1.Message : e1.InnerException.Message;
+				} catch (Exception ex) {
+					string mensajeError = ex.InnerException == null ? ex.Message : ex.InnerException.Message;
 					Comunes.MostrarMensaje(mensajeError, Transaccion);
 				}
 			});

@@ -109,8 +109,8 @@ namespace CalreTor {
 					} else {
 						Comunes.MostrarMensaje(r.Mensaje, Transaccion, (s, ea) => MenuPrincipal.CargarContenido(1));
 					}
-				} catch (Exception e1) {
-					string mensajeError = e1.InnerException == null ? e1.Message : e1.InnerException.Message;
+				} catch (Exception ex) {
+					string mensajeError = ex.InnerException == null ? ex.Message : ex.InnerException.Message;
              		Comunes.MostrarMensaje(mensajeError, Transaccion, (s, ev) => MenuPrincipal.CargarContenido(1));
 				}
 			});

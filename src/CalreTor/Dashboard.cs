@@ -129,9 +129,9 @@ namespace CalreTor
 
             this.GrupoAvisos.Visibility = ViewStates.Visible;
 
-            var adapter2 = new DashboardAvisoAdapter(this.Activity);
-            adapter2.CargarElementos(this.MenuPrincipal.ListaElementosAvisos);
-            this.ListaAvisos.Adapter = adapter2;
+            var adapterAvisos = new DashboardAvisoAdapter(this.Activity);
+            adapterAvisos.CargarElementos(this.MenuPrincipal.ListaElementosAvisos);
+            this.ListaAvisos.Adapter = adapterAvisos;
         }
 
 
@@ -194,9 +194,9 @@ namespace CalreTor
 
                             this.GrupoAvisos.Visibility = ViewStates.Visible;
 
-                            var adapter2 = new DashboardAvisoAdapter(this.Activity);
-                            adapter2.CargarElementos(MenuPrincipal.ListaElementosAvisos);
-                            ListaAvisos.Adapter = adapter2;
+                            var adapterAvisos = new DashboardAvisoAdapter(this.Activity);
+                            adapterAvisos.CargarElementos(MenuPrincipal.ListaElementosAvisos);
+                            ListaAvisos.Adapter = adapterAvisos;
                         }
                     }
 

@@ -19,7 +19,7 @@ namespace Zaltarex
         private Respuesta _ultimaRespuesta = null;
 
         private bool autoiniciar = true;
-        private AutoResetEvent are = new AutoResetEvent(false);
+        private AutoResetEvent _espera = new AutoResetEvent(false);
 
         public ColaSolicitud(bool autoiniciar)
         {
@@ -49,7 +49,7 @@ namespace Zaltarex
                 if (!_iniciado)
                 {
                     _iniciado = true;
-                    are.Reset();
+                    _espera.Reset();
                     Siguiente();
                 }
         }
@@ -65,7 +65,7 @@ namespace Zaltarex
             lock (funciones)
             {
                 _iniciado = true;
-                are.Reset();
+                _espera.Reset();
             }
             solicitud.AlTerminar((Respuesta r) =>
             {
@@ -186,11 +186,11 @@ namespace Zaltarex
         {
             _iniciado = false;
 
-            are.Set();
+            _espera.Set();
         }
         public Respuesta Esperar()
         {
-            are.WaitOne();
+            _espera.WaitOne();
             return _ultimaRespuesta;
         }
 

@@ -34,9 +34,9 @@ namespace Zaltarex
             };
             _worker.RunWorkerCompleted += (sender, args) =>
             {
-                var sg = ProcesoFinalizado();
-                if (sg == null) return;
-                sg.Iniciar();
+                var siguiente = ProcesoFinalizado();
+                if (siguiente == null) return;
+                siguiente.Iniciar();
             };
             _worker.RunWorkerAsync();
         }
@@ -76,8 +76,8 @@ namespace Zaltarex
         public Respuesta Ejecutar()
         {
             Proceso();
-            var sg = ProcesoFinalizado();
-            if (sg != null) sg.Ejecutar();
+            var siguiente = ProcesoFinalizado();
+            if (siguiente != null) siguiente.Ejecutar();
             return Respuesta;
         }
         

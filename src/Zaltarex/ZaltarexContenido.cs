@@ -188,8 +188,8 @@ namespace Zaltarex
                     return false;
                 }
 
-                var excenso = Math.Sqrt(Math.Pow(ev.GetX() - this._inicioX, 2) + Math.Pow(ev.GetY() - this._inicioY, 2));
-                if (excenso < _desbordamientoPaginacion)
+                var distancia = Math.Sqrt(Math.Pow(ev.GetX() - this._inicioX, 2) + Math.Pow(ev.GetY() - this._inicioY, 2));
+                if (distancia < _desbordamientoPaginacion)
                     return false;
             }
 
