@@ -7,13 +7,7 @@ using Android.Runtime;
 using Android.Support.V4.App;
 using Android.Views;
 using Android.Widget;
-using Android.App;
-using Android.Content;
-using Android.Views;
-using Android.Widget;
-using Android.OS;
 using CalreTor;
-using Android.Support.V4.App;
 
 namespace Zaltarex
 {
