@@ -255,7 +255,6 @@ namespace Zaltarex
                 statusCode = response.StatusCode;
                 stream.Close();
                 reader.Close();
-                response.Close();
             });
 
             sol.ProcesoFinalizado = new EjecutarSolicitud(() =>
@@ -341,7 +340,6 @@ namespace Zaltarex
                 statusCode = response.StatusCode;
                 stream.Close();
                 reader.Close();
-                response.Close();
             });
 
             sol.ProcesoFinalizado = new EjecutarSolicitud(() =>

@@ -117,9 +117,6 @@ namespace Zaltarex.Navegacion
 				using var fso = File.Create(fileLocal);
 				using var s = response.GetResponseStream();
 				s.CopyTo(fso);
-				fso.Close();
-				s.Close();
-				response.Close();
 			}
 			catch (Exception e)
 			{
